@@ -46,12 +46,11 @@ public static class Example {
 		if (words.Length == 3)
 			Input.mousePosition = new Vector3 (float.Parse (words [1]), float.Parse (words [2]), 0);
 		// The object's own script where that has the handler, else the scene's script that has it.
-		MonoBehaviour script = obj.GetComponents<MonoBehaviour> ().Concat (Object.FindObjectsOfType<MonoBehaviour> (false))
-			.First (s => s.GetType ().GetMethod (words [0]) != null);
-		var handler = script.GetType ().GetMethod (words [0]);
+		var (script, handler) = obj.GetComponents<MonoBehaviour> ().Concat (Object.FindObjectsOfType<MonoBehaviour> (false))
+			.Select (s => (s, s.GetType ().GetMethod (words [0]))).First (found => found.Item2 != null);
 		var param = handler.GetParameters ();
-		object arg = param.Length == 0 ? null : param [0].ParameterType == typeof (string) ? words [1] : obj.GetComponent<Collider2D> ();
-		handler.Invoke (script, param.Length == 0 ? null : new [] { arg });
+		handler.Invoke (script, param.Length == 0 ? null
+			: new [] { param [0].ParameterType == typeof (string) ? words [1] : (object) obj.GetComponent<Collider2D> () });
 	}
 
 	public static GameObject Find (string name) => Objects ().FirstOrDefault (g => g.name == name);
