@@ -68,6 +68,7 @@ public class Spaghetticook : MonoBehaviour {
 		// The first press lights the stove and lays out the first set of ingredients; pressing
 		// again only stops the smoke and swaps the sprite back.
 		if (stoveStat == false) {
+			panSmoke.enableEmission = true;
 			panSmoke.Play ();
 			stoveStat = true;
 
