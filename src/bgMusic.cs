@@ -9,8 +9,7 @@ public class bgMusic : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		GameObject[] result = null;
-		result = GameObject.FindGameObjectsWithTag ("BG");
+		GameObject[] result = GameObject.FindGameObjectsWithTag ("BG");
 		// Only the first object tagged BG is kept, so a copy made when a scene is loaded again is
 		// removed.
 		if (result.Length == 1) {

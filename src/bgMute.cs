@@ -8,8 +8,7 @@ public class bgMute : MonoBehaviour {
 	/// Applies the stored mute setting on scene load, since the music object outlives the scene.
 	/// </summary>
 	public virtual void Awake () {
-		GameObject[] result = null;
-		result = GameObject.FindGameObjectsWithTag ("BG");
+		GameObject[] result = GameObject.FindGameObjectsWithTag ("BG");
 
 		// Assumes at least one object tagged BG exists; index 0 is the music source.
 		if(cook.bgStat == true)
@@ -19,8 +18,7 @@ public class bgMute : MonoBehaviour {
 	}
 
 	public virtual void muteSound () {
-		GameObject[] result = null;
-		result = GameObject.FindGameObjectsWithTag ("BG");
+		GameObject[] result = GameObject.FindGameObjectsWithTag ("BG");
 
 		if(cook.bgStat == true){
 			result [0].GetComponent<AudioSource> ().mute = true;
