@@ -12,8 +12,7 @@ public class bgMusic : MonoBehaviour {
 		GameObject[] result = GameObject.FindGameObjectsWithTag ("BG");
 		// Only the first object tagged BG is kept, so a copy made when a scene is loaded again is
 		// removed.
-		if (result.Length == 1) {
-		} else{
+		if (result.Length != 1) {
 			for(int i = 1; i < result.Length; i++)
 				Destroy (result [i]);
 		}
