@@ -139,7 +139,7 @@ public class Spaghetticook : MonoBehaviour {
 		cook.Visible (Arrow [1], false);
 		// Depth 100 places the dragged item 100 units in front of the camera, the same depth used
 		// by every drag handler.
-		tWater.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tWater.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropWater(){
@@ -158,7 +158,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragChick(){
 		cook.Visible (Arrow [2], false);
-		tChick.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tChick.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropChick(){
@@ -169,7 +169,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragBalls(){
 		cook.Visible (Arrow [10], false);
-		tBalls.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tBalls.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropBalls(){
@@ -189,7 +189,7 @@ public class Spaghetticook : MonoBehaviour {
 		cook.changeSprite (dummy, dummySp [0]);
 
 		cook.setSize (dummy, dummySp [0], 100);
-		dummy.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropOnion(){
@@ -208,7 +208,7 @@ public class Spaghetticook : MonoBehaviour {
 		cook.changeSprite (dummy, dummySp [1]);
 
 		cook.setSize (dummy, dummySp [1], 100);
-		dummy.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropCarrot(){
@@ -225,7 +225,7 @@ public class Spaghetticook : MonoBehaviour {
 		cook.changeSprite (dummy, dummySp [2]);
 
 		cook.setSize (dummy, dummySp [2], 100);
-		dummy.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropGarlic(){
@@ -239,7 +239,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragSauce(){
 		cook.Visible (Arrow [9], false);
-		tSauce.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSauce.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropSauce(){
@@ -254,7 +254,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragSalt(){
 		cook.Visible (Arrow [12], false);
-		tSalt.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSalt.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropSalt(){
@@ -270,7 +270,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragPepper(){
 		cook.Visible (Arrow [13], false);
-		tPepper.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tPepper.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropPepper(){
@@ -286,7 +286,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragSpoon(){
 		cook.Visible (Arrow [14], false);
-		tSpoon.transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSpoon.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropSpoon(){

@@ -14,7 +14,7 @@ public class SwipeObject : MonoBehaviour
 
 	public virtual void OnDrag()
 	{
-		transform.position = cam.GetComponent<Camera>().ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void OnDrag2()
