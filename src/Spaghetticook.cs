@@ -61,7 +61,7 @@ public class Spaghetticook : MonoBehaviour {
 		cook.reScale (Pan.gameObject, 2);
 		// Remembered so each vegetable drop can snap the shared dummy sprite back to its resting
 		// place.
-		dPos = dummy.transform.position;
+		dPos = dummy.position;
 	}
 
 	public virtual void onOffStove(){
@@ -139,7 +139,7 @@ public class Spaghetticook : MonoBehaviour {
 		cook.Visible (Arrow [1], false);
 		// Depth 100 places the dragged item 100 units in front of the camera, the same depth used
 		// by every drag handler.
-		tWater.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tWater.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropWater(){
@@ -158,7 +158,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragChick(){
 		cook.Visible (Arrow [2], false);
-		tChick.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tChick.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropChick(){
@@ -169,7 +169,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragBalls(){
 		cook.Visible (Arrow [10], false);
-		tBalls.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tBalls.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropBalls(){
@@ -189,13 +189,13 @@ public class Spaghetticook : MonoBehaviour {
 		cook.changeSprite (dummy, dummySp [0]);
 
 		cook.setSize (dummy, dummySp [0], 100);
-		dummy.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropOnion(){
 		cook.Visible (Arrow [4], true);
 
-		dummy.transform.position = dPos;
+		dummy.position = dPos;
 		// reScale2 is applied to the table vegetable on drop.
 		cook.reScale2 (tOnion.gameObject, 2);
 
@@ -208,12 +208,12 @@ public class Spaghetticook : MonoBehaviour {
 		cook.changeSprite (dummy, dummySp [1]);
 
 		cook.setSize (dummy, dummySp [1], 100);
-		dummy.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropCarrot(){
 		cook.Visible (Arrow [5], true);
-		dummy.transform.position = dPos;
+		dummy.position = dPos;
 		cook.reScale2 (tCarrot.gameObject, 2);
 
 		cook.Visible (Carrot, true);
@@ -225,12 +225,12 @@ public class Spaghetticook : MonoBehaviour {
 		cook.changeSprite (dummy, dummySp [2]);
 
 		cook.setSize (dummy, dummySp [2], 100);
-		dummy.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		dummy.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropGarlic(){
 		cook.Visible (Arrow [6], true);
-		dummy.transform.position = dPos;
+		dummy.position = dPos;
 		cook.reScale2 (tGarlic.gameObject, 2);
 
 		cook.Visible (Garlic, true);
@@ -239,7 +239,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragSauce(){
 		cook.Visible (Arrow [9], false);
-		tSauce.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSauce.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropSauce(){
@@ -254,7 +254,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragSalt(){
 		cook.Visible (Arrow [12], false);
-		tSalt.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSalt.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropSalt(){
@@ -270,7 +270,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragPepper(){
 		cook.Visible (Arrow [13], false);
-		tPepper.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tPepper.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropPepper(){
@@ -286,7 +286,7 @@ public class Spaghetticook : MonoBehaviour {
 
 	public virtual void dragSpoon(){
 		cook.Visible (Arrow [14], false);
-		tSpoon.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		tSpoon.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dropSpoon(){

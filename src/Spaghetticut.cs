@@ -32,12 +32,12 @@ public class Spaghetticut : MonoBehaviour {
 		cook.Enable (knife, false);
 		cook.Enable (Hit1, true);
 
-		knife2.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		knife2.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void dragChick(){
 		cook.Visible (knife2, true);
-		knife2.transform.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
+		knife2.position = cam.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 100));
 	}
 
 	public virtual void cutChick(){
