@@ -20,8 +20,7 @@ public class SwipeObject : MonoBehaviour
 	public virtual void OnDrag2()
 	{
 		// Uses raw screen pixels as the position, which fits objects on a screen-space canvas.
-		transform.position = new Vector3(Input.mousePosition.x, transform.position.y, transform.position.z);
-		transform.position = new Vector3(transform.position.x, Input.mousePosition.y, transform.position.z);
+		transform.position = new Vector3(Input.mousePosition.x, Input.mousePosition.y, transform.position.z);
 	}
 
 	/// <summary>
