@@ -107,7 +107,7 @@ public static class Example {
 				continue;
 			}
 			var items = System.Array.CreateInstance (type, 15);
-			for (int i = 0; i < 15; i++)
+			for (int i = 0; i < items.Length; i++)
 				items.SetValue (Part (field.Name + i, type, i), i);
 			field.SetValue (script, items);
 		}

@@ -52,7 +52,7 @@ public class GameTests {
 		var dummy = Obj ("dummy").GetComponent<SpriteRenderer> ();
 		Vector3 home = dummy.transform.position;
 		string[] vegetables = { "Onion", "Carrot", "Garlic" };
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < vegetables.Length; i++) {
 			string name = vegetables [i];
 			Assert.True (Touchable ("t" + name));
 			Assert.False (i < 2 && Touchable ("t" + vegetables [i + 1]));
